@@ -1,0 +1,1 @@
+<%@ Application Inherits="hallal.MvcApplication" Language="C#" %>
