@@ -1,12 +1,19 @@
+using System;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Web;
 using System.Web.Http;
+using System.Web.Mvc;
+using System.Web.Routing;
+using hallal.Controllers;
 using Xunit;
 
 namespace hallal.Tests
 {
-    public class ValuesApiTests
+    public class SiteTests
     {
         [Fact]
         public void ValuesAnswerJsonThroughTheSiteRoutes()
@@ -31,6 +38,33 @@ namespace hallal.Tests
                     Assert.Null(response.Content);
                 }
             }
+        }
+    
+        [Fact]
+        public void ActionExceptionShowsTheErrorViewToARemoteClient()
+        {
+            var filters = new GlobalFilterCollection();
+            FilterConfig.RegisterGlobalFilters(filters);
+            var routeData = new RouteData();
+            routeData.Values["controller"] = "Home";
+            routeData.Values["action"] = "runScrapper";
+            var context = new ExceptionContext(new ControllerContext(new RemoteClientContext(), routeData, new HomeController()),
+                new InvalidOperationException());
+            ((IExceptionFilter)filters.Single().Instance).OnException(context);
+            Assert.Equal("Error", Assert.IsType<ViewResult>(context.Result).ViewName);
+            Assert.Equal(500, context.HttpContext.Response.StatusCode);
+        }
+
+        /// <summary>
+        /// A request from another machine: ASP.NET's default custom errors (RemoteOnly) are on.
+        /// </summary>
+        class RemoteClientContext : HttpContextBase
+        {
+            readonly HttpResponseBase response = new HttpResponseWrapper(new HttpResponse(TextWriter.Null));
+
+            public override bool IsCustomErrorEnabled { get { return true; } }
+
+            public override HttpResponseBase Response { get { return response; } }
         }
     }
 }
