@@ -83,14 +83,16 @@ namespace hallal.Controllers
         }
 
         /// <summary>
-        /// Scrapes every IFANCA page into memory first, then stores each product, resolving brand,
-        /// organisation and status ids per row.
+        /// Scrapes every IFANCA and MCG page into memory first, then stores each product, resolving
+        /// brand, organisation and status ids per row.
         /// </summary>
-        private void runScrapper()
+        public void runScrapper()
         {
             List<Products.Product> productList = new List<Products.Product>();
             Scrapper.IIFANCA_Scrapper ifanca = new Scrapper.IFANCA_Scrapper();
             ifanca.scrapData(productList);
+            Scrapper.IMCG_Scrapper mcg = new Scrapper.MCG_Scrapper();
+            mcg.scrapData(productList);
             hallal.Models.Product Prdct = null;
             using (HallalScannerEntities4 db = new HallalScannerEntities4())
             {
