@@ -99,7 +99,7 @@ namespace hallal.Tests
             {
                 Assert.Equal(Expected, db.Products.OrderBy(p => p.Id).ToList().Select(p => string.Join("|",
                     p.Name, p.Brand.Brand1, p.status.status1, p.Comment, p.Organization.Name)));
-                Assert.Equal(4, db.Brands.Count());
+                Assert.Equal(5, db.Brands.Count());
                 Assert.Equal(2, db.Organizations.Count());
                 Assert.Equal(4, db.status.Count());
             }

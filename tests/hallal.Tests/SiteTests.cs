@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text;
+using System.Threading.Tasks;
 using System.Web;
 using System.Web.Http;
 using System.Web.Mvc;
@@ -16,7 +17,7 @@ namespace hallal.Tests
     public class SiteTests
     {
         [Fact]
-        public void ValuesAnswerJsonThroughTheSiteRoutes()
+        public async Task ValuesAnswerJsonThroughTheSiteRoutes()
         {
             var config = new HttpConfiguration();
             WebApiConfig.Register(config);
@@ -24,15 +25,15 @@ namespace hallal.Tests
             {
                 var request = new HttpRequestMessage(HttpMethod.Get, "http://localhost/api/values/get");
                 request.Headers.Accept.ParseAdd("application/xml");
-                var response = client.SendAsync(request).Result;
+                var response = await client.SendAsync(request);
                 Assert.Equal("application/json", response.Content.Headers.ContentType.MediaType);
-                Assert.Equal("[\"hi\",\"hello\"]", response.Content.ReadAsStringAsync().Result);
-                Assert.Equal("\"value\"", client.GetStringAsync("http://localhost/api/values/get?id=5").Result);
+                Assert.Equal("[\"hi\",\"hello\"]", await response.Content.ReadAsStringAsync());
+                Assert.Equal("\"value\"", await client.GetStringAsync("http://localhost/api/values/get?id=5"));
                 foreach (var verb in new[] { "post", "put", "delete" })
                 {
                     request = new HttpRequestMessage(new HttpMethod(verb.ToUpper()), "http://localhost/api/values/" + verb + "?id=1");
                     request.Content = new StringContent("\"x\"", Encoding.UTF8, "application/json");
-                    response = client.SendAsync(request).Result;
+                    response = await client.SendAsync(request);
                     // Web API 1 answers a void action with 200 and no content.
                     Assert.Equal(HttpStatusCode.OK, response.StatusCode);
                     Assert.Null(response.Content);
