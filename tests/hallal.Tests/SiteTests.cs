@@ -40,7 +40,7 @@ namespace hallal.Tests
                 }
             }
         }
-    
+
         [Fact]
         public void ActionExceptionShowsTheErrorViewToARemoteClient()
         {
