@@ -8,10 +8,14 @@ namespace hallal.Models
     /// </summary>
     public class HallalScannerEntities4 : DbContext
     {
+        static HallalScannerEntities4()
+        {
+            Database.SetInitializer<HallalScannerEntities4>(null);
+        }
+    
         public HallalScannerEntities4()
             : base("name=HallalScannerEntities4")
         {
-            Database.SetInitializer<HallalScannerEntities4>(null);
         }
     
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
