@@ -1,5 +1,5 @@
 """Stand-in for the two catalogue sites the scrapers read (www.ifanca.org and
-muslimconsumergroup.com), which cannot be reached from here. Reached as an HTTP proxy: it
+muslimconsumergroup.com), so the site and its tests run without them. Reached as an HTTP proxy: it
 answers /product/products/catalog/page:N and /products_list.html?panna=N with the products
 of catalogues.tsv for page N, in the table layout each scraper reads.
 Usage: python3 catalogues.py PORT (0 picks a free port); prints the port once listening."""
