@@ -44,9 +44,10 @@ namespace Scrapper
               Console.WriteLine("I am IFANCA:fill_Data with page No : "+ pageNo+"\nException is "+e.Message);
               return;
           }
-          // Assumes the page has a tablebg table; if none matches, SelectNodes returns null and
-          // tables[0] throws.
+          // A page without the tablebg table, such as an error page, is skipped too.
           tables = doc.DocumentNode.SelectNodes("//table[@class='tablebg']");
+          if (tables == null)
+              return;
           rows = tables[0].SelectNodes(".//tr");
           // Starts at 1 to skip the header row.
           for (int i = 1; i<rows.Count; i++ )

@@ -43,8 +43,10 @@ namespace Scrapper
               Console.WriteLine("I am MCG:fill_Data with page No : " + pageNo + "\nException is " + e.Message);
               return;
           }
-          // Expects a table with id list_table; a missing table throws on tables[0].
+          // A page without the list_table table, such as an error page, is skipped too.
           tables = doc.DocumentNode.SelectNodes("//table[@id='list_table']");
+          if (tables == null)
+              return;
           rows = tables[0].SelectNodes(".//tr");
           // Row 0 is the header and is skipped.
           for (int i = 1; i < rows.Count; i++)

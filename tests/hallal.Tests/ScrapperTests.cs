@@ -81,6 +81,29 @@ namespace hallal.Tests
             Assert.Contains("I am MCG:fill_Data with page No : 37", log.ToString());
         }
 
+        [Fact]
+        public void PageWithoutTheCatalogueTableIsSkipped()
+        {
+            // Python's file server knows no catalogue page, so every page is its error page.
+            var server = Process.Start(new ProcessStartInfo("python3", "-u -m http.server 0 --bind 127.0.0.1 --directory " + Data)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            var list = new List<Products.Product>();
+            try
+            {
+                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + server.StandardOutput.ReadLine().Split(' ')[5]);
+                new IFANCA_Scrapper().scrapData(list);
+                new MCG_Scrapper().scrapData(list);
+            }
+            finally
+            {
+                server.Kill();
+            }
+            Assert.Empty(list);
+        }
+
         [X64Fact]
         public void RunScrapperStoresEveryProductWithOneLookupRowPerText()
         {
