@@ -21,11 +21,10 @@ namespace hallal.Controllers
         {
             using (HallalScannerEntities4 db = new HallalScannerEntities4())
             {
-                Brand newBrand = new Brand();
                 List<Brand> brands = db.Brands.Where(b => b.Brand1 == brand).ToList();
                 if (brands.Count == 0)
                 {
-                    newBrand = new Brand();
+                    Brand newBrand = new Brand();
                     newBrand.Brand1 = brand;
                     db.Brands.Add(newBrand);
                     db.SaveChanges();
