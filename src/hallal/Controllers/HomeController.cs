@@ -45,14 +45,14 @@ namespace hallal.Controllers
         {
             using (HallalScannerEntities4 db = new HallalScannerEntities4())
             {
-                List<Organization> orgs = db.Organizations.Where(dby => dby.Name == declaredBy).ToList();
+                List<Organization> orgs = db.Organizations.Where(o => o.Name == declaredBy).ToList();
                 if (orgs.Count == 0)
                 {
-                    Organization did = new Organization();
-                    did.Name = declaredBy;
-                    db.Organizations.Add(did);
+                    Organization newOrganization = new Organization();
+                    newOrganization.Name = declaredBy;
+                    db.Organizations.Add(newOrganization);
                     db.SaveChanges();
-                    orgs = db.Organizations.Where(dby => dby.Name == declaredBy).ToList();
+                    orgs = db.Organizations.Where(o => o.Name == declaredBy).ToList();
                     return orgs[0].Did;
                 }
                 return orgs[0].Did;
@@ -66,14 +66,14 @@ namespace hallal.Controllers
         {
             using (HallalScannerEntities4 db = new HallalScannerEntities4())
             {
-                List<status> statuses = db.status.Where(stts => stts.status1 == status).ToList();
+                List<status> statuses = db.status.Where(s => s.status1 == status).ToList();
                 if (statuses.Count == 0)
                 {
-                    status did = new status();
-                    did.status1 = status;
-                    db.status.Add(did);
+                    status newStatus = new status();
+                    newStatus.status1 = status;
+                    db.status.Add(newStatus);
                     db.SaveChanges();
-                    statuses = db.status.Where(stts => stts.status1 == status).ToList();
+                    statuses = db.status.Where(s => s.status1 == status).ToList();
                     return statuses[0].Sid;
                 }
                 return statuses[0].Sid;
