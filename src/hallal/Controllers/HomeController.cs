@@ -92,21 +92,21 @@ namespace hallal.Controllers
             ifanca.scrapData(productList);
             Scrapper.IMCG_Scrapper mcg = new Scrapper.MCG_Scrapper();
             mcg.scrapData(productList);
-            hallal.Models.Product Prdct = null;
+            hallal.Models.Product storedProduct = null;
             using (HallalScannerEntities4 db = new HallalScannerEntities4())
             {
 
                 foreach (Products.Product product in productList)
                 {
-                    Prdct = new hallal.Models.Product();
-                    Prdct.Name = product.name;
-                    Prdct.Comment = product.comment;
+                    storedProduct = new hallal.Models.Product();
+                    storedProduct.Name = product.name;
+                    storedProduct.Comment = product.comment;
                     // Each lookup opens its own context, so a new Brand, Organization or status
                     // row is saved before this product is added.
-                    Prdct.Bid = this.getBrandId(product.brand);
-                    Prdct.Did = this.getDid(product.declaredBy);
-                    Prdct.Sid = this.getSid(product.status);
-                    db.Products.Add(Prdct);
+                    storedProduct.Bid = this.getBrandId(product.brand);
+                    storedProduct.Did = this.getDid(product.declaredBy);
+                    storedProduct.Sid = this.getSid(product.status);
+                    db.Products.Add(storedProduct);
                     // Saving inside the loop keeps rows already stored if a later product throws.
                     db.SaveChanges();
                 }
