@@ -37,17 +37,22 @@ namespace hallal.Tests
 
         public ScrapperTests()
         {
-            stub = Process.Start(new ProcessStartInfo("python3", Path.Combine(Data, "catalogues.py") + " 0")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            stub = StartPython(Path.Combine(Data, "catalogues.py") + " 0");
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + stub.StandardOutput.ReadLine());
         }
 
         public void Dispose()
         {
             stub.Kill();
+        }
+
+        static Process StartPython(string arguments)
+        {
+            return Process.Start(new ProcessStartInfo("python3", arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
         }
 
         [Fact]
@@ -85,11 +90,7 @@ namespace hallal.Tests
         public void PageWithoutTheCatalogueTableIsSkipped()
         {
             // Python's file server knows no catalogue page, so every page is its error page.
-            var server = Process.Start(new ProcessStartInfo("python3", "-u -m http.server 0 --bind 127.0.0.1 --directory " + Data)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            var server = StartPython("-u -m http.server 0 --bind 127.0.0.1 --directory " + Data);
             var list = new List<Products.Product>();
             try
             {
